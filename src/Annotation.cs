@@ -19,6 +19,18 @@ namespace SharpDevelop.Community.Review
 		Closed
 	}
 	
+	[Serializable]
+	public enum CodeAnnotationResolution {
+		[Description("${res:Community.Review.Resolution.None}")]
+		None,
+		[Description("${res:Community.Review.Resolution.Fixed}")]
+		Fixed,
+		[Description("${res:Community.Review.Resolution.WontFix}")]
+		WontFix,
+		[Description("${res:Community.Review.Resolution.ByDesign}")]
+		ByDesign
+	}
+	
 	/// <summary>
 	/// Represents an annotation. Each <see cref="Annotation" /> encodes information about
 	/// the element it is annotating via its <see cref="Reference" /> property.

@@ -6,17 +6,34 @@ using ICSharpCode.SharpDevelop.Project;
 namespace SharpDevelop.Community.Review
 {
 	/// <summary>
+	/// Enumerates the different types and their corresponding prefixes
+	/// </summary>
+	/// <remarks>
 	/// Names are written with ToString and read with Enum.Parse, so renaming a member breaks saved
 	/// files.
-	/// </summary>
+	/// </remarks>
 	public enum CodeReferenceType {
-		Invalid,
-		Type,
-		Field,
-		Method,
-		Property,
-		Event,
-		Namespace,
-		Project
+		/// <summary>
+		/// Invalid type prefix
+		/// </summary>
+		Invalid = 0,
+
+		/// <summary>
+		/// The first letter of each name is its one-character prefix, so a new name must not begin
+		/// with a letter already in use.
+		/// </summary>
+		Type = 1,
+
+		Field = 2,
+
+		Method = 3,
+
+		Property = 4,
+
+		Event = 5,
+
+		Namespace = 6,
+
+		Project = 7,
 	}
 }
