@@ -83,6 +83,7 @@ namespace SharpDevelop.Community.Review {
                         delegate(object e, SolutionEventArgs x) {
                             this.UpdateToolbarEnablement();
                         });
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AnnotationsService).TypeHandle);
         }
         
         public void SetElementDescription(string elementDescription, Image elementImage) {
