@@ -5,15 +5,18 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using ICSharpCode.SharpDevelop.Gui;
+using ICSharpCode.SharpDevelop.Gui.ClassBrowser;
 using ICSharpCode.SharpDevelop.Project;
 using SharpDevelop.Community.Review;
+using SharpDevelop.Community.Review.Internal;
 
 namespace Review.Tests
 {
 	/// <summary>
 	/// Runs the add-in as the host program joins it: one workbench, built from the manifest beside
 	/// the test assembly, for all tests; each test opens a solution of its own in a temporary
-	/// folder, whose one project's output assembly is the add-in's Review.dll, and closes it.
+	/// folder, whose first project's output assembly is the add-in's Review.dll (then a missing and an
+	/// unknown project), and closes it.
 	/// </summary>
 	public abstract class HostTest : IDisposable
 	{
@@ -24,6 +27,7 @@ namespace Review.Tests
 			get {
 				if (workbench == null) {
 					workbench = new Workbench(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Review.addin"));
+					workbench.Show();
 				}
 				return workbench;
 			}
@@ -33,7 +37,8 @@ namespace Review.Tests
 		{
 			Workbench.ToString();
 			Directory.CreateDirectory(Folder);
-			File.WriteAllText(SolutionFile, "Project(\"{9A19103F-16F7-4668-BE54-9A1E7A4F7556}\") = \"Review\", \"Review.csproj\", \"{1}\"\nEndProject\n");
+			File.WriteAllText(SolutionFile, "Project(\"{0}\") = \"Review\", \"Review.csproj\", \"{1}\"\nProject(\"{0}\") = \"Gone\", \"Gone.csproj\", \"{2}\"\nProject(\"{0}\") = \"Notes\", \"Notes.txt\", \"{3}\"\n");
+			File.WriteAllText(Path.Combine(Folder, "Notes.txt"), "");
 			File.WriteAllText(Path.Combine(Folder, "Review.csproj"), "<Project><PropertyGroup><OutputPath>" + AppDomain.CurrentDomain.BaseDirectory + "</OutputPath></PropertyGroup></Project>");
 		}
 		
@@ -81,6 +86,56 @@ namespace Review.Tests
 		
 		protected static AnnotationList Stored {
 			get { return AnnotationsService.GetOrCreateStore().Annotations; }
+		}
+		
+		/// <summary>Selects the class browser node of a project, a class or one of its members.</summary>
+		protected static void Select(string project, Type type = null, string member = null)
+		{
+			TreeNode node = ClassBrowserPad.Instance.TreeView.Nodes.Cast<TreeNode>().Single(n => n.Text == project);
+			if (type != null) {
+				node = node.Nodes.OfType<ClassNode>().Single(n => n.Class.DotNetName == type.FullName);
+			}
+			if (member != null) {
+				node = node.Nodes.OfType<MemberNode>().First(n => n.Member.Name == member);
+			}
+			ClassBrowserPad.Instance.TreeView.SelectedNode = node;
+		}
+		
+		protected static ToolStripItem ClassBrowserItem(string id)
+		{
+			return ClassBrowserPad.Instance.TreeView.ContextMenuStrip.Items[id];
+		}
+		
+		protected static ToolStripItem ProjectItem(string id)
+		{
+			return ((ToolStripMenuItem) Workbench.MainMenu.Items["Review"]).DropDownItems[id];
+		}
+		
+		/// <summary>
+		/// Clicks the item; the editor it opens is filled by the callback, which closes it, and
+		/// is returned (null if none opened).
+		/// </summary>
+		internal static AnnotationEditor ClickWithEditor(ToolStripItem item, Action<AnnotationEditor> fill)
+		{
+			AnnotationEditor seen = null;
+			using (Timer timer = new Timer()) {
+				timer.Interval = 50;
+				timer.Tick += delegate {
+					seen = Application.OpenForms.OfType<AnnotationEditor>().FirstOrDefault();
+					if (seen != null) {
+						timer.Stop();
+						fill(seen);
+					}
+				};
+				timer.Start();
+				item.PerformClick();
+			}
+			return seen;
+		}
+		
+		protected static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T) parent.Controls.Find(name, true)[0];
 		}
 		
 		public void Dispose()

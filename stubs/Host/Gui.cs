@@ -86,7 +86,13 @@ namespace ICSharpCode.SharpDevelop.Gui.ClassBrowser
 			treeView.HideSelection = false;
 			panel.Controls.Add(treeView);
 			ProjectService.SolutionLoaded += delegate(object sender, SolutionEventArgs e) { Fill(e.Solution); };
-			ProjectService.SolutionClosed += delegate { treeView.Nodes.Clear(); };
+			ProjectService.SolutionClosed += delegate { Clear(); };
+		}
+		
+		void Clear()
+		{
+			treeView.SelectedNode = null;
+			treeView.Nodes.Clear();
 		}
 		
 		/// <summary>
@@ -95,7 +101,7 @@ namespace ICSharpCode.SharpDevelop.Gui.ClassBrowser
 		/// </summary>
 		void Fill(Solution solution)
 		{
-			treeView.Nodes.Clear();
+			Clear();
 			foreach (IProject project in solution.Projects) {
 				ExtTreeNode projectNode = new ExtTreeNode(project.Name);
 				projectNode.Tag = project;
