@@ -83,6 +83,7 @@ namespace SharpDevelop.Community.Review {
                         delegate(object e, SolutionEventArgs x) {
                             this.UpdateToolbarEnablement();
                         });
+            // AnnotationsService listens to the solution events from the add-in's start.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AnnotationsService).TypeHandle);
         }
         

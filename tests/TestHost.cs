@@ -20,22 +20,16 @@ namespace Review.Tests
 	/// </summary>
 	public abstract class HostTest : IDisposable
 	{
-		static Workbench workbench;
+		protected static readonly Workbench Workbench = new Workbench(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Review.addin"));
 		protected readonly string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 		
-		protected static Workbench Workbench {
-			get {
-				if (workbench == null) {
-					workbench = new Workbench(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Review.addin"));
-					workbench.Show();
-				}
-				return workbench;
-			}
+		static HostTest()
+		{
+			Workbench.Show();
 		}
 		
 		protected HostTest()
 		{
-			Workbench.ToString();
 			Directory.CreateDirectory(Folder);
 			File.WriteAllText(SolutionFile, "Project(\"{0}\") = \"Review\", \"Review.csproj\", \"{1}\"\nProject(\"{0}\") = \"Gone\", \"Gone.csproj\", \"{2}\"\nProject(\"{0}\") = \"Notes\", \"Notes.txt\", \"{3}\"\n");
 			File.WriteAllText(Path.Combine(Folder, "Notes.txt"), "");

@@ -116,10 +116,6 @@ namespace ICSharpCode.SharpDevelop.Dom
 			this.type = type;
 		}
 		
-		public Type Type {
-			get { return type; }
-		}
-		
 		public string DotNetName {
 			get { return ReflectionReturnType.GetName(type); }
 		}
