@@ -153,9 +153,8 @@ namespace SharpDevelop.Community.Review
 				// tag, matching WriteAsXml.
 				reader.Read();
 				
-				reader.ReadStartElement("Comment");
-				this.Comment = reader.ReadString();
-				reader.ReadEndElement();
+				// An empty Comment element, as a null comment is written, reads as an empty string.
+				this.Comment = reader.ReadElementString("Comment");
 				
 				if (reader.NamespaceURI == Xmlns.Review && reader.LocalName == "CodeReference") {
 					this.Reference = new CodeReference((CodeReferenceType) Enum.Parse(typeof(CodeReferenceType), reader.GetAttribute("Type")), reader.GetAttribute("Element"));

@@ -116,7 +116,7 @@ namespace SharpDevelop.Community.Review
 					File.Copy(SourceFile, SourceFile + "~", true);
 				}
 				using (XmlWriter writer = XmlWriter.Create(SourceFile)) {
-					this.Annotations.WriteAsXml(writer);
+					annotations.WriteAsXml(writer);
 				}
 			} catch (IOException ex) {
 				TaskService.Add(new Task(string.Empty, ex.Message, -1, -1, TaskType.Error));

@@ -20,7 +20,7 @@ namespace SharpDevelop.Community.Review
 
 		/// <summary>
 		/// The first letter of each name is its one-character prefix, so a new name must not begin
-		/// with a letter already in use.
+		/// with a letter already in use; Project, whose "P" Property has, takes "R".
 		/// </summary>
 		Type = 1,
 

@@ -53,9 +53,15 @@ namespace SharpDevelop.Community.Review {
             int count = (counter[reference] - 1);
             counter[reference] = count;
             // The sorted entry is dropped only when the last annotation for that reference goes,
-            // which keeps the dropdown in step with what is stored.
+            // which keeps the dropdown in step with what is stored; another reference with the same
+            // element text and annotations left then takes the entry over.
             if ((count == 0)) {
                 uniqueReferences.Remove(reference.ElementText);
+                foreach (KeyValuePair<CodeReference, int> other in counter) {
+                    if (((other.Value > 0) && (other.Key.ElementText == reference.ElementText))) {
+                        uniqueReferences[reference.ElementText] = other.Key;
+                    }
+                }
             }
             base.RemoveItem(index);
         }
@@ -90,9 +96,11 @@ namespace SharpDevelop.Community.Review {
             }
             // Read past the root element and let the consumer
             // handle it
+            reader.MoveToContent();
+            bool emptyRoot = reader.IsEmptyElement;
             reader.ReadStartElement("Review", "http://www.zennorel.com/schemas/2007/gl/interop/sharpdevelop+community/review/");
             // An empty root has no children and no end tag, so the loop below must not run.
-            if (reader.IsEmptyElement) {
+            if (emptyRoot) {
                 return;
             }
             // Reads one annotation per pass until the closing root element or the end of the

@@ -289,12 +289,12 @@ namespace SharpDevelop.Community.Review {
         /// Gets the reference type for the specified prefix character
         /// </summary>
         public static CodeReferenceType GetPrefix(char prefix) {
-            // Returns the first enum name that starts with the given character, or Invalid if none
-            // does.
+            // Returns the first type whose prefix is the given character, or Invalid if none is.
             string[] names = Enum.GetNames(typeof(CodeReferenceType));
             foreach (string name in names) {
-                if ((name[0] == prefix)) {
-                    return ((CodeReferenceType)(Enum.Parse(typeof(CodeReferenceType), name)));
+                CodeReferenceType type = ((CodeReferenceType)(Enum.Parse(typeof(CodeReferenceType), name)));
+                if ((GetPrefix(type)[0] == prefix)) {
+                    return type;
                 }
             }
             return CodeReferenceType.Invalid;
@@ -304,11 +304,14 @@ namespace SharpDevelop.Community.Review {
         /// Gets the prefix character for the specified type name
         /// </summary>
         public static string GetPrefix(CodeReferenceType type) {
-            // Invalid maps to "!"; the others use the first letter of their name, which must stay
-            // unique for the char lookup above to give them back.
+            // Invalid maps to "!" and Project to "R", as Property has its "P"; the others use the
+            // first letter of their name, which must stay unique for the char lookup above to give
+            // them back.
             switch (type) {
                 case CodeReferenceType.Invalid:
                     return "!";
+                case CodeReferenceType.Project:
+                    return "R";
             }
             return type.ToString().Substring(0, 1);
         }

@@ -36,6 +36,7 @@ namespace Review.Tests
 				ProjectService.LoadSolution(SolutionFile);
 				Assert.True(import.Enabled);
 				import.PerformClick();
+				File.Open(reportFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 				
 				Select("Review", typeof(AnnotationList), "ClearItems");
 				CodeReference member = CodeReference.FromMember(((MemberNode) ClassBrowserPad.Instance.TreeView.SelectedNode).Member);

@@ -37,15 +37,16 @@ namespace Review.Tests
 			AnnotationList list = new AnnotationList();
 			list.Add(NewAnnotation("N.C.M(System.Int32)", "first"));
 			list.Add(NewAnnotation("N.C.P", ""));
+			list.Add(NewAnnotation("N.C.Q", null));
 			StringWriter text = new StringWriter();
 			using (XmlWriter writer = XmlWriter.Create(text)) {
 				list.WriteAsXml(writer);
 			}
 			AnnotationList read = Read(text.ToString());
-			Assert.Equal(2, read.Count);
-			for (int i = 0; i < 2; i++) {
+			Assert.Equal(3, read.Count);
+			for (int i = 0; i < 3; i++) {
 				Assert.Equal(list[i].Reference, read[i].Reference);
-				Assert.Equal(list[i].Comment, read[i].Comment);
+				Assert.Equal(list[i].Comment ?? "", read[i].Comment);
 				Assert.Equal("ann", read[i].CreatedBy);
 				Assert.Equal(list[i].CreatedDate, read[i].CreatedDate);
 				Assert.Equal("Icons.16x16.Warning", read[i].IndicatorIcon);
@@ -61,6 +62,9 @@ namespace Review.Tests
 			XmlException ex = Assert.Throws<XmlException>(() => Read(xml));
 			Assert.Equal(2, ex.LineNumber);
 			Assert.IsType<ArgumentException>(ex.InnerException);
+			// A self-closing first annotation is an error too, not an empty list.
+			xml = "<Review xmlns='" + SharpDevelop.Community.Xmlns.Review + "'><Annotation CreatedBy='a' Status='Active' Resolution='None'/></Review>";
+			Assert.Throws<XmlException>(() => Read(xml));
 		}
 		
 		[Fact]
@@ -127,7 +131,7 @@ namespace Review.Tests
 		[Fact]
 		public void GetPrefixMapsBothWays()
 		{
-			foreach (CodeReferenceType t in new[] { CodeReferenceType.Type, CodeReferenceType.Field, CodeReferenceType.Method, CodeReferenceType.Event, CodeReferenceType.Namespace }) {
+			foreach (CodeReferenceType t in new[] { CodeReferenceType.Type, CodeReferenceType.Field, CodeReferenceType.Method, CodeReferenceType.Property, CodeReferenceType.Event, CodeReferenceType.Namespace, CodeReferenceType.Project }) {
 				Assert.Equal(t, CodeReference.GetPrefix(CodeReference.GetPrefix(t)[0]));
 			}
 			Assert.Equal(CodeReferenceType.Invalid, CodeReference.GetPrefix('x'));

@@ -52,6 +52,7 @@ namespace SharpDevelop.Community.Review.Commands {
             // The transformed output is first written to a temporary file and then read back as a
             // Review document.
             string temp = System.IO.Path.GetTempFileName();
+            using (fxcopResultReader)
             using (Stream writer = File.Create(temp)) {
                 XmlTextWriter annotationsWriter = new XmlTextWriter(writer, System.Text.Encoding.UTF8);
                 annotationsTransform.Transform(fxcopResultReader, annotationsWriter);
@@ -64,6 +65,7 @@ namespace SharpDevelop.Community.Review.Commands {
                 AnnotationsService.GetOrCreateStore().Annotations.AddRange(newAnnotations);
                 AnnotationsGalleryPad.Instance.ShowAnnotations(null);
             }
+            File.Delete(temp);
         }
     }
 }
