@@ -76,11 +76,11 @@ namespace SharpDevelop.Community.Review {
             // Starts in the empty state with the placeholder message in front.
             ShowAnnotations(null);
             ProjectService.SolutionClosed += new EventHandler(
-                        delegate(object e, EventArgs x) {
+                        delegate(object sender, EventArgs e) {
                             this.UpdateToolbarEnablement();
                         });
             ProjectService.SolutionLoaded += new EventHandler<SolutionEventArgs>(
-                        delegate(object e, SolutionEventArgs x) {
+                        delegate(object sender, SolutionEventArgs e) {
                             this.UpdateToolbarEnablement();
                         });
             // AnnotationsService listens to the solution events from the add-in's start.
@@ -88,17 +88,17 @@ namespace SharpDevelop.Community.Review {
         }
         
         public void SetElementDescription(string elementDescription, Image elementImage) {
-            string m = null;
+            string text = null;
             // Keeps the button text short: a 50-character description shows as its first 45
             // characters plus "...".
             if ((elementDescription.Length > 45)) {
-                m = (elementDescription.Substring(0, 45) + "...");
+                text = (elementDescription.Substring(0, 45) + "...");
             }
             else {
-                m = elementDescription;
+                text = elementDescription;
             }
             this.currentSelection.Image = elementImage;
-            this.currentSelection.Text = m;
+            this.currentSelection.Text = text;
         }
 
         public void ShowAnnotations(CodeReference reference) {

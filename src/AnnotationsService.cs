@@ -17,18 +17,18 @@ namespace SharpDevelop.Community.Review {
         static AnnotationsService() {
             // Be careful of the order of events being subscribed.
             ProjectService.SolutionClosing += new EventHandler<SolutionEventArgs>(
-                        delegate(object e, SolutionEventArgs x) {
+                        delegate(object sender, SolutionEventArgs e) {
                             SaveStore();
                             annotationsStore = null;
                             solution = null;
                             AnnotationsGalleryPad.Instance.ShowAnnotations(null);
                         });
             ProjectService.SolutionSaved += new EventHandler<SolutionEventArgs>(
-                        delegate(object e, SolutionEventArgs x) {
+                        delegate(object sender, SolutionEventArgs e) {
                             SaveStore();
                         });
             ProjectService.SolutionLoaded += new EventHandler<SolutionEventArgs>(
-                        delegate(object e, SolutionEventArgs x) {
+                        delegate(object sender, SolutionEventArgs e) {
                             ShowDefaultAnnotations();
                         });
         }

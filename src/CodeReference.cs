@@ -15,7 +15,7 @@ namespace SharpDevelop.Community.Review {
     /// Represents a code reference
     /// </summary>
     /// <remarks>
-    /// A code refernce consists of a reference type (type of code element) and
+    /// A code reference consists of a reference type (type of code element) and
     /// the element identifier.
     /// </remarks>
     public class CodeReference {
@@ -258,14 +258,12 @@ namespace SharpDevelop.Community.Review {
             if ((builder == null)) {
                 builder = new StringBuilder();
             }
-            // Despite its name, this flag is true once a parameter has been written, and only then
-            // is a comma written first.
-            bool firstParameter = false;
+            bool parameterWritten = false;
             // Write the parameters, separated by a comma
             // A separate concern is to FULLY QUALIFY the parameters,
             // which we do
             foreach (IParameter param in parameters) {
-                if (firstParameter) {
+                if (parameterWritten) {
                     builder.Append(',');
                 }
                 builder.Append(param.ReturnType.DotNetName);
@@ -280,7 +278,7 @@ namespace SharpDevelop.Community.Review {
                 if (param.ReturnType.IsArrayReturnType) {
                     builder.Append("[]");
                 }
-                firstParameter = true;
+                parameterWritten = true;
             }
             return builder;
         }
