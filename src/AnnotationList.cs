@@ -98,7 +98,7 @@ namespace SharpDevelop.Community.Review {
             // handle it
             reader.MoveToContent();
             bool emptyRoot = reader.IsEmptyElement;
-            reader.ReadStartElement("Review", "http://www.zennorel.com/schemas/2007/gl/interop/sharpdevelop+community/review/");
+            reader.ReadStartElement("Review", Xmlns.Review);
             // An empty root has no children and no end tag, so the loop below must not run.
             if (emptyRoot) {
                 return;
@@ -118,7 +118,7 @@ namespace SharpDevelop.Community.Review {
                     // Any failure inside an annotation is rewrapped with the reader's line and
                     // column, which assumes the reader supplies line info.
                     IXmlLineInfo info = (reader as IXmlLineInfo);
-                    throw new System.Xml.XmlException("A parse exception occurred.", ex, info.LineNumber, info.LinePosition);
+                    throw new XmlException("A parse exception occurred.", ex, info.LineNumber, info.LinePosition);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace SharpDevelop.Community.Review {
             if ((writer == null)) {
                 throw new ArgumentNullException("writer");
             }
-            writer.WriteStartElement("Review", "http://www.zennorel.com/schemas/2007/gl/interop/sharpdevelop+community/review/");
+            writer.WriteStartElement("Review", Xmlns.Review);
             foreach (Annotation annotation in this) {
                 annotation.WriteAsXml(writer);
             }

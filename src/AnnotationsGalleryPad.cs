@@ -59,11 +59,11 @@ namespace SharpDevelop.Community.Review {
             gallery = new CommentsGallery();
             contentPanel = new Panel();
             this.emptyMessage = new Label();
-            emptyMessage.BackColor = System.Drawing.Color.White;
-            emptyMessage.ForeColor = System.Drawing.Color.Gray;
+            emptyMessage.BackColor = Color.White;
+            emptyMessage.ForeColor = Color.Gray;
             emptyMessage.Dock = DockStyle.Fill;
             emptyMessage.TextAlign = ContentAlignment.MiddleCenter;
-            emptyMessage.Text = ICSharpCode.Core.StringParser.Parse("${res:Community.Review.EmptyMessage}");
+            emptyMessage.Text = StringParser.Parse("${res:Community.Review.EmptyMessage}");
             contentPanel.Controls.Add(toolStrip);
             contentPanel.Controls.Add(gallery);
             contentPanel.Controls.Add(emptyMessage);

@@ -8,8 +8,6 @@ namespace SharpDevelop.Community.Review {
     using ICSharpCode.SharpDevelop;
     using ICSharpCode.SharpDevelop.Dom;
     using ICSharpCode.SharpDevelop.Project;
-    using XmlFormatting = System.Xml.Formatting;
-    using XmlTextWriter = System.Xml.XmlTextWriter;
     
     /// <summary>
     /// Represents a code reference

@@ -4,7 +4,6 @@ namespace SharpDevelop.Community.Review.Commands {
     using ICSharpCode.SharpDevelop.Gui.ClassBrowser;
     using ICSharpCode.SharpDevelop;
     using ICSharpCode.SharpDevelop.Gui;
-    using SDDom = ICSharpCode.SharpDevelop.Dom;
     using System.Drawing;
     
     /// <summary>

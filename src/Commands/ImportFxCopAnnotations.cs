@@ -44,14 +44,13 @@ namespace SharpDevelop.Community.Review.Commands {
             // DTDs are ignored and external resources are not resolved while the report is read.
             fxcopResultReader.DtdProcessing = DtdProcessing.Ignore;
             fxcopResultReader.XmlResolver = null;
-            XslCompiledTransform annotationsTransform;
-            annotationsTransform = new XslCompiledTransform();
+            XslCompiledTransform annotationsTransform = new XslCompiledTransform();
             using (Stream styleReader = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("Resources.fxcop-to-annotations.xslt")) {
                 annotationsTransform.Load(XmlReader.Create(styleReader), XsltSettings.Default, new XmlUrlResolver());
             }
             // The transformed output is first written to a temporary file and then read back as a
             // Review document.
-            string temp = System.IO.Path.GetTempFileName();
+            string temp = Path.GetTempFileName();
             using (fxcopResultReader)
             using (Stream writer = File.Create(temp)) {
                 XmlTextWriter annotationsWriter = new XmlTextWriter(writer, System.Text.Encoding.UTF8);

@@ -29,7 +29,7 @@ namespace SharpDevelop.Community.Review.Commands
 				Image largeImage = ResourceService.GetBitmap(image);
 				
 				CodeReference reference = CodeReference.FromProject(project);
-				string name = ((ISolutionFolder) project).Name;
+				string name = project.Name;
 				// The element name and icon are set before CreateAnnotation, so the gallery
 				// describes the project being annotated.
 				AnnotationsGalleryPad.Instance.SetElementDescription(name, largeImage);

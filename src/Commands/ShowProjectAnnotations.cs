@@ -30,7 +30,7 @@ namespace SharpDevelop.Community.Review.Commands
 				Image largeImage = ResourceService.GetBitmap(image);
 				
 				CodeReference reference = CodeReference.FromProject(project);
-				string name = ((ISolutionFolder) project).Name;
+				string name = project.Name;
 				AnnotationsGalleryPad.Instance.SetElementDescription(name, largeImage);
 				AnnotationsGalleryPad.Instance.ShowAnnotations(reference);
 			}

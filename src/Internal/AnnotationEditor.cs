@@ -53,7 +53,7 @@ namespace SharpDevelop.Community.Review.Internal
 				
 				// Instead of using a ListView, we create our own widget...
 				Button box = new Button();
-				box.Image = (Image) ResourceService.GetBitmap(name);
+				box.Image = ResourceService.GetBitmap(name);
 				box.Tag = name;
 				box.Size = new Size(32, 32);
 				box.Location = new Point(x, y);
@@ -87,7 +87,7 @@ namespace SharpDevelop.Community.Review.Internal
 			this.resolutionOptions.SelectedIndex = 0;
 			
 			// Same default as Annotation.IndicatorIcon falls back to.
-			this.indicatorButton.Image = (Image) ResourceService.GetBitmap("Icons.16x16.Options");
+			this.indicatorButton.Image = ResourceService.GetBitmap("Icons.16x16.Options");
 			this.indicatorButton.Tag = "Icons.16x16.Options";
 		}
 		
