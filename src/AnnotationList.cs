@@ -16,7 +16,7 @@ namespace SharpDevelop.Community.Review {
         private SortedList<string, CodeReference> uniqueReferences = new SortedList<string, CodeReference>();
         
         public void AddRange(IEnumerable<Annotation> annotations) {
-            if ((annotations == null)) {
+            if (annotations == null) {
                 throw new ArgumentNullException("annotations");
             }
             foreach (Annotation annotation in annotations) {
@@ -34,7 +34,7 @@ namespace SharpDevelop.Community.Review {
             counter[reference] = (count + 1);
             // Uniqueness here is by element text alone, so two references with equal text but
             // different reference types share one entry, and the first one added wins.
-            if ((uniqueReferences.ContainsKey(reference.ElementText) == false)) {
+            if (uniqueReferences.ContainsKey(reference.ElementText) == false) {
                 uniqueReferences.Add(reference.ElementText, reference);
             }
         }
@@ -55,10 +55,10 @@ namespace SharpDevelop.Community.Review {
             // The sorted entry is dropped only when the last annotation for that reference goes,
             // which keeps the dropdown in step with what is stored; another reference with the same
             // element text and annotations left then takes the entry over.
-            if ((count == 0)) {
+            if (count == 0) {
                 uniqueReferences.Remove(reference.ElementText);
                 foreach (KeyValuePair<CodeReference, int> other in counter) {
-                    if (((other.Value > 0) && (other.Key.ElementText == reference.ElementText))) {
+                    if ((other.Value > 0) && (other.Key.ElementText == reference.ElementText)) {
                         uniqueReferences[reference.ElementText] = other.Key;
                     }
                 }
@@ -91,7 +91,7 @@ namespace SharpDevelop.Community.Review {
         /// Reads the AnnotationList from an XML stream (<see cref="XmlReader" />)
         /// </summary>
         public void ReadAsXml(XmlReader reader) {
-            if ((reader == null)) {
+            if (reader == null) {
                 throw new ArgumentNullException("reader");
             }
             // Read past the root element and let the consumer
@@ -105,9 +105,9 @@ namespace SharpDevelop.Community.Review {
             }
             // Reads one annotation per pass until the closing root element or the end of the
             // stream.
-            while (((reader.EOF == false) 
+            while ((reader.EOF == false) 
                         && ((reader.LocalName != "Review") 
-                        || (reader.NodeType != XmlNodeType.EndElement)))) {
+                        || (reader.NodeType != XmlNodeType.EndElement))) {
                 reader.MoveToContent();
                 try {
                     Annotation annotation = new Annotation();
@@ -127,7 +127,7 @@ namespace SharpDevelop.Community.Review {
         /// Writes the AnnotationList to an XML stream (<see cref="XmlWriter" />)
         /// </summary>
         public void WriteAsXml(XmlWriter writer) {
-            if ((writer == null)) {
+            if (writer == null) {
                 throw new ArgumentNullException("writer");
             }
             writer.WriteStartElement("Review", Xmlns.Review);

@@ -34,7 +34,7 @@ namespace SharpDevelop.Community.Review {
             get {
                 // Lazily created, and the constructor also sets the instance, so whichever is
                 // created first becomes the shared one.
-                if ((instance == null)) {
+                if (instance == null) {
                     instance = new AnnotationsGalleryPad();
                 }
                 return instance;
@@ -91,7 +91,7 @@ namespace SharpDevelop.Community.Review {
             string text = null;
             // Keeps the button text short: a 50-character description shows as its first 45
             // characters plus "...".
-            if ((elementDescription.Length > 45)) {
+            if (elementDescription.Length > 45) {
                 text = (elementDescription.Substring(0, 45) + "...");
             }
             else {
@@ -104,7 +104,7 @@ namespace SharpDevelop.Community.Review {
         public void ShowAnnotations(CodeReference reference) {
             // A null reference clears the view and shows the empty message rather than looking
             // anything up.
-            if ((reference == null)) {
+            if (reference == null) {
                 this.gallery.ClearAnnotations();
                 currentSelection.Image = null;
                 currentSelection.Text = string.Empty;
@@ -132,7 +132,7 @@ namespace SharpDevelop.Community.Review {
             editor.SetElementDescription(elementText, elementImage);
             editor.Text = caption;
             DialogResult result = editor.ShowDialog();
-            if ((result == DialogResult.OK)) {
+            if (result == DialogResult.OK) {
                 Annotation note = editor.CreateAnnotation(reference);
                 // Shown in the gallery first, then added to the store and written out, so the file
                 // holds the new note straight away.
@@ -149,20 +149,20 @@ namespace SharpDevelop.Community.Review {
         /// controls, and cached for later calls.
         /// </summary>
         internal static ExtTreeNode FindClassBrowserSelection() {
-            if ((classBrowserTreeView == null)) {
+            if (classBrowserTreeView == null) {
                 foreach (Control control in ClassBrowserPad.Instance.Control.Controls) {
                     classBrowserTreeView = (control as ExtTreeView);
-                    if ((classBrowserTreeView != null)) {
+                    if (classBrowserTreeView != null) {
                         break;
                     }
                 }
             }
             // Returns null when no tree view was found or nothing is selected.
-            if ((classBrowserTreeView == null)) {
+            if (classBrowserTreeView == null) {
                 return null;
             }
             else {
-                return ((ExtTreeNode)(classBrowserTreeView.SelectedNode));
+                return (ExtTreeNode)classBrowserTreeView.SelectedNode;
             }
         }
 
@@ -181,22 +181,22 @@ namespace SharpDevelop.Community.Review {
 
         private void currentSelectionDropDownOpening(object sender, EventArgs e) {
             // With no open solution there is no store to list.
-            if ((ProjectService.OpenSolution == null)) {
+            if (ProjectService.OpenSolution == null) {
                 return;
             }
-            if ((this.currentSelection.DropDown.Items != null)) {
+            if (this.currentSelection.DropDown.Items != null) {
                 this.currentSelection.DropDown.Items.Clear();
                 int i = 0;
                 // Show up to 30 other items
                 foreach (CodeReference reference in AnnotationsService.GetOrCreateStore().Annotations.UniqueReferences) {
-                    i = (i + 1);
-                    if ((i > 30)) {
+                    i++;
+                    if (i > 30) {
                         break;
                     }
                     string result = null;
                     // Longer texts are cut to 60 characters plus "...", and the tooltip keeps the
                     // full text.
-                    if ((reference.ElementText.Length > 60)) {
+                    if (reference.ElementText.Length > 60) {
                         result = (reference.ElementText.Substring(0, 60) + "...");
                     }
                     else {
@@ -204,11 +204,11 @@ namespace SharpDevelop.Community.Review {
                     }
                     EventHandler clickHandler = new EventHandler(
                         delegate(object sender2, EventArgs e2) {
-                            ToolStripMenuItem item = ((ToolStripMenuItem)(sender2));
+                            ToolStripMenuItem item = (ToolStripMenuItem)sender2;
                             AnnotationsGalleryPad.Instance.SetElementDescription(item.Text, item.Image);
                             // The reference is read back from the item's Tag, which is set just
                             // below.
-                            AnnotationsGalleryPad.Instance.ShowAnnotations((CodeReference)(item.Tag));
+                            AnnotationsGalleryPad.Instance.ShowAnnotations((CodeReference)item.Tag);
                         });
                     ToolStripItem menuItem = currentSelection.DropDown.Items.Add(result, reference.DefaultImage, clickHandler);
                     menuItem.ToolTipText = reference.ElementText;

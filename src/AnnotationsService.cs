@@ -42,7 +42,7 @@ namespace SharpDevelop.Community.Review {
         public static AnnotationStore GetOrCreateStore() {
             // The cached store is reused only while the same solution is open; a different
             // solution causes a fresh load from its file.
-            if ((ProjectService.OpenSolution == solution)) {
+            if (ProjectService.OpenSolution == solution) {
                 return annotationsStore;
             }
             // Fails when no solution is open, since the file name is built from the solution.
@@ -55,7 +55,7 @@ namespace SharpDevelop.Community.Review {
         internal static IEnumerable<Annotation> FilterForAnnotations(
                     IEnumerable<Annotation> store, 
                     CodeReference reference) {
-            if ((store != null)) {
+            if (store != null) {
                 foreach (Annotation annotation in store) {
                     // Matching uses CodeReference.Equals, so both the reference type and the
                     // element text must agree.
@@ -75,7 +75,7 @@ namespace SharpDevelop.Community.Review {
             CodeReference initialReference = null;
             // Opens on the first reference in element-text order, or on the empty view when there
             // is none.
-            if ((store.Annotations.UniqueReferences.Count > 0)) {
+            if (store.Annotations.UniqueReferences.Count > 0) {
                 initialReference = store.Annotations.UniqueReferences[0];
             }
             AnnotationsGalleryPad.Instance.ShowAnnotations(initialReference);

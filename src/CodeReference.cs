@@ -90,7 +90,7 @@ namespace SharpDevelop.Community.Review {
             // Spaces are removed from the element text, so "A, B" and "A,B" give equal references;
             // null becomes an empty string.
             this.referenceType = referenceType;
-            if ((elementText == null)) {
+            if (elementText == null) {
                 this.elementText = string.Empty;
             }
             else {
@@ -99,7 +99,7 @@ namespace SharpDevelop.Community.Review {
         }
         
         public static CodeReference FromClass(IClass @class) {
-            if ((@class == null)) {
+            if (@class == null) {
                 throw new ArgumentNullException("class");
             }
             return new CodeReference(CodeReferenceType.Type, @class.DotNetName);
@@ -110,7 +110,7 @@ namespace SharpDevelop.Community.Review {
         /// </summary>
         /// <param name="event">Event information</param>
         public static CodeReference FromEvent(IEvent @event) {
-            if ((@event == null)) {
+            if (@event == null) {
                 throw new ArgumentNullException("event");
             }
             return new CodeReference(CodeReferenceType.Event, @event.DotNetName);
@@ -120,7 +120,7 @@ namespace SharpDevelop.Community.Review {
         /// Creates a code reference from a field
         /// </summary>
         public static CodeReference FromField(IField field) {
-            if ((field == null)) {
+            if (field == null) {
                 throw new ArgumentNullException("field");
             }
             return new CodeReference(CodeReferenceType.Field, field.DotNetName);
@@ -131,17 +131,17 @@ namespace SharpDevelop.Community.Review {
         /// </summary>
         /// <param name="member">Type of class member</param>
         public static CodeReference FromMember(IMember member) {
-            if ((member == null)) {
+            if (member == null) {
                 throw new ArgumentNullException("member");
             }
             IMethod method = (member as IMethod);
-            if ((method == null)) {
+            if (method == null) {
                 IProperty property = (member as IProperty);
-                if ((property == null)) {
+                if (property == null) {
                     IField field = (member as IField);
-                    if ((field == null)) {
+                    if (field == null) {
                         IEvent @event = (member as IEvent);
-                        if ((@event == null)) {
+                        if (@event == null) {
                             // Returns null for any member that is not a method, property, field or
                             // event.
                             return null;
@@ -165,25 +165,25 @@ namespace SharpDevelop.Community.Review {
         /// Creates a code reference from a method in a class
         /// </summary>
         public static CodeReference FromMethod(IMethod method) {
-            if ((method == null)) {
+            if (method == null) {
                 throw new ArgumentNullException("method");
             }
             // We need the type parameter count and the parameters in the name
             StringBuilder memberName = new StringBuilder();
-            if (((method.Namespace != null) 
-                        && (0 < method.Namespace.Length))) {
+            if ((method.Namespace != null) 
+                        && (0 < method.Namespace.Length)) {
                 memberName.Append(method.Namespace);
                 memberName.Append('.');
             }
             memberName.Append(method.Name.Replace('.', '#'));
             // For example, a method with two type parameters and one int parameter ends in
             // "`2(System.Int32)".
-            if ((0 < method.TypeParameters.Count)) {
+            if (0 < method.TypeParameters.Count) {
                 memberName.Append('`').Append(method.TypeParameters.Count);
             }
             // With no parameters the brackets are left out, so overloads without parameters
             // compare equal by name.
-            if ((0 < method.Parameters.Count)) {
+            if (0 < method.Parameters.Count) {
                 memberName.Append('(');
                 AppendParameters(memberName, method.Parameters);
                 memberName.Append(')');
@@ -196,7 +196,7 @@ namespace SharpDevelop.Community.Review {
         /// </summary>
         /// <param name="project">Project being referenced</param>
         public static CodeReference FromProject(IProject project) {
-            if ((project == null)) {
+            if (project == null) {
                 throw new ArgumentNullException("project");
             }
             return new CodeReference(CodeReferenceType.Project, project.Name);
@@ -207,7 +207,7 @@ namespace SharpDevelop.Community.Review {
         /// </summary>
         /// <param name="namespaceName">Name of the namespace</param>
         public static CodeReference FromNamespace(string namespaceName) {
-            if ((namespaceName == null)) {
+            if (namespaceName == null) {
                 throw new ArgumentNullException("namespaceName");
             }
             return new CodeReference(CodeReferenceType.Namespace, namespaceName);
@@ -218,18 +218,18 @@ namespace SharpDevelop.Community.Review {
         /// </summary>
         /// <param name="property">Property being referenced</param>
         public static CodeReference FromProperty(IProperty property) {
-            if ((property == null)) {
+            if (property == null) {
                 throw new ArgumentNullException("property");
             }
             // We need the parameters in the name
             StringBuilder memberName = new StringBuilder();
-            if (((property.Namespace != null) 
-                        && (0 < property.Namespace.Length))) {
+            if ((property.Namespace != null) 
+                        && (0 < property.Namespace.Length)) {
                 memberName.Append(property.Namespace);
                 memberName.Append('.');
             }
             memberName.Append(property.Name.Replace('.', '#'));
-            if ((0 < property.Parameters.Count)) {
+            if (0 < property.Parameters.Count) {
                 memberName.Append('(');
                 AppendParameters(memberName, property.Parameters);
                 memberName.Append(')');
@@ -242,7 +242,7 @@ namespace SharpDevelop.Community.Review {
         /// reference
         /// </summary>
         public static CodeReference FromType(IReturnType type) {
-            if ((type == null)) {
+            if (type == null) {
                 throw new ArgumentNullException("type");
             }
             return new CodeReference(CodeReferenceType.Type, type.DotNetName);
@@ -253,7 +253,7 @@ namespace SharpDevelop.Community.Review {
         /// used is returned.
         /// </summary>
         public static StringBuilder AppendParameters(StringBuilder builder, IEnumerable<IParameter> parameters) {
-            if ((builder == null)) {
+            if (builder == null) {
                 builder = new StringBuilder();
             }
             bool parameterWritten = false;
@@ -288,8 +288,8 @@ namespace SharpDevelop.Community.Review {
             // Returns the first type whose prefix is the given character, or Invalid if none is.
             string[] names = Enum.GetNames(typeof(CodeReferenceType));
             foreach (string name in names) {
-                CodeReferenceType type = ((CodeReferenceType)(Enum.Parse(typeof(CodeReferenceType), name)));
-                if ((GetPrefix(type)[0] == prefix)) {
+                CodeReferenceType type = (CodeReferenceType)Enum.Parse(typeof(CodeReferenceType), name);
+                if (GetPrefix(type)[0] == prefix) {
                     return type;
                 }
             }
@@ -324,11 +324,11 @@ namespace SharpDevelop.Community.Review {
 
         public override bool Equals(object obj) {
             CodeReference other = (obj as CodeReference);
-            if ((other == null)) {
+            if (other == null) {
                 return false;
             }
-            return ((this.referenceType == other.referenceType) 
-                        && (this.elementText == other.elementText));
+            return (this.referenceType == other.referenceType) 
+                        && (this.elementText == other.elementText);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace SharpDevelop.Community.Review.Commands {
         public override void Run() {
             // Comments on the element whose annotation is selected in the pad.
             Annotation selected = AnnotationsGalleryPad.Instance.SelectedAnnotation;
-            if ((selected != null)) {
+            if (selected != null) {
                 CodeReference reference = selected.Reference;
                 AnnotationsGalleryPad.Instance.CreateAnnotation(reference, ResourceService.GetString("Community.Review.AddAnnotation"), reference.ElementText, reference.DefaultImage);
                 AnnotationsGalleryPad.Instance.ShowAnnotations(reference);

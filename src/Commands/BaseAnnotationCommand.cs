@@ -20,7 +20,7 @@ namespace SharpDevelop.Community.Review.Commands {
             get {
                 ExtTreeNode selectedNode = AnnotationsGalleryPad.FindClassBrowserSelection();
                 ClassNode currentNode = (selectedNode as ClassNode);
-                if ((currentNode == null)) {
+                if (currentNode == null) {
                     return null;
                 }
                 return currentNode.Class;
@@ -35,7 +35,7 @@ namespace SharpDevelop.Community.Review.Commands {
             get {
                 ExtTreeNode selectedNode = AnnotationsGalleryPad.FindClassBrowserSelection();
                 MemberNode currentNode = (selectedNode as MemberNode);
-                if ((currentNode == null)) {
+                if (currentNode == null) {
                     return null;
                 }
                 return currentNode.Member;
@@ -59,9 +59,9 @@ namespace SharpDevelop.Community.Review.Commands {
             // A selected class takes precedence; a member is checked only when no class node is
             // selected.
             IClass @class = CurrentClass;
-            if ((@class == null)) {
+            if (@class == null) {
                 IMember member = CurrentMember;
-                if ((member != null)) {
+                if (member != null) {
                     elementText = member.FullyQualifiedName;
                     icon = ClassBrowserIconService.GetIcon(member);
                     // This can still be null for a member kind that FromMember does not handle.

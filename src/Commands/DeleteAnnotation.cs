@@ -9,7 +9,7 @@ namespace SharpDevelop.Community.Review.Commands {
         /// </summary>
         public override void Run() {
             Annotation selected = AnnotationsGalleryPad.Instance.SelectedAnnotation;
-            if ((selected != null)) {
+            if (selected != null) {
                 // Removing through the list also updates its counts and its set of unique
                 // references.
                 AnnotationsService.GetOrCreateStore().Annotations.Remove(selected);

@@ -13,7 +13,7 @@ namespace SharpDevelop.Community.Review.Commands {
         
         public static string GetFxCopFile() {
             IProject project = ProjectService.CurrentProject;
-            if ((project == null)) {
+            if (project == null) {
                 return null;
             }
             // The report is expected next to the output assembly, with ".CodeAnalysisLog.xml"
@@ -23,8 +23,8 @@ namespace SharpDevelop.Community.Review.Commands {
         
         public override bool IsEnabled {
             get {
-                return ((ProjectService.CurrentProject != null) 
-                            && File.Exists(GetFxCopFile()));
+                return (ProjectService.CurrentProject != null) 
+                            && File.Exists(GetFxCopFile());
             }
             set {
             }
@@ -35,8 +35,8 @@ namespace SharpDevelop.Community.Review.Commands {
         /// </summary>
         public override void Run() {
             IProject currentProject = ProjectService.CurrentProject;
-            if (((currentProject == null) 
-                        || (File.Exists(GetFxCopFile()) == false))) {
+            if ((currentProject == null) 
+                        || (File.Exists(GetFxCopFile()) == false)) {
                 return;
             }
             string resultsFile = GetFxCopFile();
