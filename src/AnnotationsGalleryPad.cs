@@ -54,7 +54,7 @@ namespace SharpDevelop.Community.Review {
             this.currentSelection.Alignment = ToolStripItemAlignment.Right;
             this.currentSelection.Overflow = ToolStripItemOverflow.Never;
             this.currentSelection.DropDown.LayoutStyle = ToolStripLayoutStyle.Table;
-            this.currentSelection.DropDownOpening += new EventHandler(this.currentSelectionDropDownOpening);
+            this.currentSelection.DropDownOpening += new EventHandler(this.CurrentSelectionDropDownOpening);
             this.toolStrip.Items.Add(this.currentSelection);
             gallery = new CommentsGallery();
             contentPanel = new Panel();
@@ -179,7 +179,7 @@ namespace SharpDevelop.Community.Review {
             emptyMessage.Text = StringParser.Parse("${res:Community.Review.EmptyMessage}");
         }
 
-        private void currentSelectionDropDownOpening(object sender, EventArgs e) {
+        private void CurrentSelectionDropDownOpening(object sender, EventArgs e) {
             // With no open solution there is no store to list.
             if (ProjectService.OpenSolution == null) {
                 return;
